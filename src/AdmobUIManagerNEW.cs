@@ -1,0 +1,188 @@
+using UnityEngine;
+
+public class AdmobUIManagerNEW : MonoBehaviour
+{
+	float timez;
+		bool ads;
+		float tt;
+	bool isIntReady = false;
+
+	int asec;
+	int amin;
+	int time0 = 7;
+	int time1 = 150;
+
+	public string level = "";
+
+	void OnEnable()
+	{
+		// Listen to all impression-related events
+		AdMobAndroidManager.interstitialDismissingScreenEvent += interstitialDismissingScreenEvent;
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent += interstitialFailedToReceiveAdEvent;
+		AdMobAndroidManager.interstitialLeavingApplicationEvent += interstitialLeavingApplicationEvent;
+		AdMobAndroidManager.interstitialPresentingScreenEvent += interstitialPresentingScreenEvent;
+		AdMobAndroidManager.interstitialReceivedAdEvent += interstitialReceivedAdEvent;
+	}
+	
+	void OnDisable()
+	{
+		// Remove all event handlers
+		AdMobAndroidManager.interstitialDismissingScreenEvent -= interstitialDismissingScreenEvent;
+		AdMobAndroidManager.interstitialFailedToReceiveAdEvent -= interstitialFailedToReceiveAdEvent;
+		AdMobAndroidManager.interstitialLeavingApplicationEvent -= interstitialLeavingApplicationEvent;
+		AdMobAndroidManager.interstitialPresentingScreenEvent -= interstitialPresentingScreenEvent;
+		AdMobAndroidManager.interstitialReceivedAdEvent -= interstitialReceivedAdEvent;
+	}
+
+	// Use this for initialization
+	void Start () {
+
+		asec = int.Parse (System.DateTime.Now.ToString ("ss"));
+		amin = int.Parse (System.DateTime.Now.ToString ("mm"));
+
+		float last_MONTH = float.Parse (System.DateTime.Now.ToString ("MM"));
+		float last_DAY = float.Parse (System.DateTime.Now.ToString ("dd"));
+		float last_HOUR = float.Parse (System.DateTime.Now.ToString ("hh"));
+		float last_MIN = float.Parse (System.DateTime.Now.ToString ("mm"));
+
+		if (PlayerPrefs.GetInt ("GOLD") < 1) {
+						if (PlayerPrefs.GetFloat ("last_day") != last_DAY ||PlayerPrefs.GetFloat ("last_month") != last_MONTH || PlayerPrefs.GetFloat ("last_hour") != last_HOUR || Mathf.Abs (PlayerPrefs.GetFloat ("last_min") - last_MIN) > 3) {
+								PlayerPrefs.SetFloat ("last_day", last_DAY);
+								PlayerPrefs.SetFloat ("last_month", last_MONTH);
+								PlayerPrefs.SetFloat ("last_hour", last_HOUR);
+								PlayerPrefs.SetFloat ("last_min", last_MIN);
+
+
+								isIntReady = AdMobAndroid.isInterstitalReady ();
+
+
+								PlayerPrefs.SetInt ("amin", amin);
+								PlayerPrefs.SetInt ("asec", asec);
+
+
+								if (isIntReady == false) {
+										AdMobAndroid.requestInterstital ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
+								}
+						}
+				}
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+	
+	public void ShowAds() {
+		AdMobAndroid.displayInterstital();
+		SetTime ();
+	}
+
+	public bool isAdsShow()
+	{
+		if (PlayerPrefs.GetInt ("GOLD") < 1) {
+						if (isIntReady) {
+								asec = int.Parse (System.DateTime.Now.ToString ("ss"));
+								amin = int.Parse (System.DateTime.Now.ToString ("mm"));
+
+								if (PlayerPrefs.GetInt ("amin") < amin || (amin < 10 && PlayerPrefs.GetInt ("amin") > 50)) {
+										return true;
+								} else if (PlayerPrefs.GetInt ("amin") == amin && PlayerPrefs.GetInt ("asec") < asec) {
+										return true;
+								}
+						}
+				}
+
+		return false;
+	}
+	
+	void interstitialDismissingScreenEvent()
+	{
+		Debug.Log("interstitialDismissingScreenEvent");
+
+		switch (Application.loadedLevelName) {
+		case "MENU":
+			if(level=="preload")
+			Application.LoadLevel("preload");
+			if(level=="quit")
+			Application.Quit();
+			break;
+		case "RESULT":
+			if(level=="preload")
+			Application.LoadLevel("preload");
+			if(level=="MENU")
+			Application.LoadLevel("MENU");
+			break;
+		case "EXIT":
+			if(level=="quit")
+			Application.Quit();
+			if(level=="MENU")
+			Application.LoadLevel("MENU");
+			break;
+		case "preloader":
+			break;
+		default:
+			if(level=="RESULT")
+			Application.LoadLevel("RESULT");
+			break;
+				
+				}
+
+	}
+
+	void SetTime(){
+		asec = int.Parse (System.DateTime.Now.ToString ("ss"));
+		amin = int.Parse (System.DateTime.Now.ToString ("mm"));
+
+		PlayerPrefs.SetInt ("amin", amin);
+
+		if (asec + time0 > 239) {
+						PlayerPrefs.SetInt ("amin", amin + 4);
+						PlayerPrefs.SetInt ("asec", asec + time0 - 239);
+				} else
+		if (asec + time0 > 179) {
+						PlayerPrefs.SetInt ("amin", amin + 3);
+						PlayerPrefs.SetInt ("asec", asec + time0 - 179);
+				} else				
+		if (asec + time0 > 119) {
+						PlayerPrefs.SetInt ("amin", amin + 2);
+						PlayerPrefs.SetInt ("asec", asec + time0 - 119);
+				} else		
+		if (asec + time0 > 60) {
+						PlayerPrefs.SetInt ("amin", amin + 1);
+						PlayerPrefs.SetInt ("asec", asec + time0 - 60);
+				} else {
+						PlayerPrefs.SetInt ("asec", asec + time0);			
+				}
+
+		if (PlayerPrefs.GetInt ("amin") > 59) {
+						PlayerPrefs.SetInt ("amin", PlayerPrefs.GetInt ("amin") - 60);
+				}
+
+		if (time0 < 60) {
+						time0=time0+20;
+				}
+	}
+	
+	void interstitialFailedToReceiveAdEvent( string error )
+	{
+		Debug.Log("interstitialFailedToReceiveAdEvent: " + error);
+	}
+	
+	void interstitialLeavingApplicationEvent()
+	{
+		Debug.Log("interstitialLeavingApplicationEvent");
+	}
+	
+	void interstitialPresentingScreenEvent()
+	{
+		Debug.Log("interstitialPresentingScreenEvent");
+		isIntReady = false;
+		AdMobAndroid.requestInterstital ("YOUR_ADMOB_INTERSTITIAL_UNIT_ID");
+	}
+	
+	void interstitialReceivedAdEvent()
+	{
+		Debug.Log("interstitialReceivedAdEvent");
+		isIntReady = true;
+	}
+}

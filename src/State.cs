@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public enum State {
+	Start,
+	Chapters,
+	Levels,
+	Options,
+	HelpScreen,
+	AuthorsScreen,
+	Gold,
+	};

@@ -1,0 +1,54 @@
+using UnityEngine;
+using System.Collections;
+
+public class preloader : MonoBehaviour {
+	
+	private AdmobUIManagerNEW admob;
+	
+	public AsyncOperation async;
+	public bool isLoading;
+	
+	private string k;
+	
+	IEnumerator LoadLevel()
+	{
+		async = Application.LoadLevelAsync("episode_"+Global.CHAPTER_CURRENT.ToString()+"_2");
+		while (!async.isDone)
+		{
+			yield return null;
+		}
+		isLoading=false;
+		yield return  async;
+	}
+	
+	void Start () {
+
+		admob= FindObjectOfType(typeof(AdmobUIManagerNEW)) as AdmobUIManagerNEW;
+
+		isLoading=true;
+		StartCoroutine("LoadLevel");
+	}
+	
+	void Update () {
+	}
+	
+	float y1;
+	bool isCalc;
+	void OnGUI()
+	{
+		if(isLoading)
+		{
+			float Ax=Screen.width*256/1179;
+			float Ay=Screen.height*528/664;
+			float Axx=Screen.width*635/1179;
+			float Ayy=Screen.height*64/664;
+			GUI.HorizontalScrollbar(new Rect(Ax,Ay,Axx,Ayy),0,async.progress*100,0,100);	
+		}
+		
+	
+		if(async.progress*100 > 50 && !isCalc)
+				{Global.FPS=Time.time;isCalc = true;}
+	
+		if(admob.isAdsShow()) admob.ShowAds();
+	}
+}
