@@ -131,6 +131,11 @@ public class Menu : MonoBehaviour {
 		
 		
 	}
+	void OnDisable()
+	{
+		GoogleIABManager.purchaseSucceededEvent -= purchaseSucceededEvent;
+		GoogleIABManager.consumePurchaseSucceededEvent -= consumePurchaseSucceededEvent;
+	}
 
 	#endregion
 	#region default_methods
@@ -331,121 +336,121 @@ public class Menu : MonoBehaviour {
 		if(state == State.Levels){
 			if(LayoutLevels.transform.position.x>0){LayoutLevels.transform.position += new Vector3(-0.05f,0,0);}
 			else{
-				if(ButtonLevels[0].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[0].isClicked()){Global.LEVEL_CURRENT=1;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[1].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[1].isClicked()){Global.LEVEL_CURRENT=2;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[2].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[2].isClicked()){Global.LEVEL_CURRENT=3;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[3].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[3].isClicked()){Global.LEVEL_CURRENT=4;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[4].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[4].isClicked()){Global.LEVEL_CURRENT=5;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[5].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[5].isClicked()){Global.LEVEL_CURRENT=6;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[6].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[6].isClicked()){Global.LEVEL_CURRENT=7;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[7].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[7].isClicked()){Global.LEVEL_CURRENT=8;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[8].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[8].isClicked()){Global.LEVEL_CURRENT=9;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[9].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[9].isClicked()){Global.LEVEL_CURRENT=10;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[10].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[10].isClicked()){Global.LEVEL_CURRENT=11;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[11].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[11].isClicked()){Global.LEVEL_CURRENT=12;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[12].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[12].isClicked()){Global.LEVEL_CURRENT=13;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[13].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[13].isClicked()){Global.LEVEL_CURRENT=14;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[14].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[14].isClicked()){Global.LEVEL_CURRENT=15;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[15].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[15].isClicked()){Global.LEVEL_CURRENT=16;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[16].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[16].isClicked()){Global.LEVEL_CURRENT=17;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[17].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[17].isClicked()){Global.LEVEL_CURRENT=18;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[18].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[18].isClicked()){Global.LEVEL_CURRENT=19;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}
 					else {
 						Application.LoadLevel("preload");}}
-				if(ButtonLevels[19].isClicked()){if(admob.isAdsShow()){
+				if(ButtonLevels[19].isClicked()){Global.LEVEL_CURRENT=20;if(admob.isAdsShow()){
 						admob.ShowAds();
 						admob.level="preload";
 					}

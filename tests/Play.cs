@@ -1,0 +1,32 @@
+using System;
+using System.IO;
+using UnityEngine;
+
+// The scripts share static state, as on the phone: one test at a time.
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+// Each test starts the example anew (saved values in memory, MENU loaded) and types its commands.
+public class Play : IDisposable
+{
+	readonly TextWriter console = Console.Out;
+	readonly StringWriter printed = new StringWriter();
+
+	public Play()
+	{
+		Console.SetOut(printed);
+		Example.Start(null, 1);
+	}
+
+	// Runs the commands and returns what they printed.
+	public string Run(params string[] commands)
+	{
+		int from = printed.GetStringBuilder().Length;
+		foreach (var command in commands) Example.Command(command);
+		return printed.ToString().Substring(from);
+	}
+
+	public static GUITexture Picture(string name) { return GameObject.Find(name).GetComponent<GUITexture>(); }
+	public static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
+
+	public void Dispose() { Console.SetOut(console); }
+}
