@@ -27,6 +27,8 @@ public class Play : IDisposable
 
 	public static GUITexture Picture(string name) { return GameObject.Find(name).GetComponent<GUITexture>(); }
 	public static string Text(string name) { return GameObject.Find(name).GetComponent<GUIText>().text; }
+	// A screen's button is on screen when its layout has slid in.
+	public static bool OnScreen(string name) { float x = GameObject.Find(name).transform.position.x; return x >= 0 && x <= 1; }
 
 	public void Dispose() { Console.SetOut(console); }
 }
