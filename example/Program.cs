@@ -166,6 +166,8 @@ public static class Example
 				Scripts(typeof(preloader), typeof(AdmobUIManagerNEW));
 				break;
 			case "episode_1_2": case "episode_2_2": case "episode_3_2": case "episode_4_2": case "episode_5_2":
+				Sounds(true, "music");
+				Sounds(false, "click", "wrong", "tum", "perlsnd", "bonussnd");
 				var player = Thing("Player", "Player", 0, 2.7f, 0, typeof(Collider));
 				Make("body", player.transform);
 				player.AddComponent<Movement>();
@@ -178,7 +180,12 @@ public static class Example
 				float[,] places = { { 0, 40 }, { 40, 0 }, { 0, -40 }, { -40, 0 }, { -40, 0 } };
 				string[] bonuses = { "heart", "clock", "mask", "star", "star2" };
 				for (int i = 0; i < 5; i++) Make(bonuses[i], bonus, places[i, 0], 3, places[i, 1]).AddComponent<MeshRenderer>();
-				for (int i = 1; i <= 3; i++) Thing("Enemy" + i, "Untagged", 10000, 2.7f, 10000 + 10 * i, typeof(MeshRenderer), typeof(Collider));
+				for (int i = 1; i <= 3; i++)
+				{
+					var chaser = Thing("Enemy" + i, "Untagged", 10000, 2.7f, 10000 + 10 * i, typeof(MeshRenderer), typeof(Collider), typeof(EnemyMovement)).GetComponent<EnemyMovement>();
+					chaser.Personage = player.transform;
+					chaser.TUM = GameObject.Find("tum").GetComponent<AudioSource>();
+				}
 				Thing("perl", "perl_par", -10000, 3.7f, -10000, typeof(Spoil), typeof(PerlBeh), typeof(MeshRenderer), typeof(Collider));
 				Thing("tree", "dec_par", 10000, 0.7f, -10000, typeof(decor), typeof(MeshRenderer), typeof(Collider));
 				Make("sw_s");
@@ -190,9 +197,7 @@ public static class Example
 				Picture("finish");
 				Picture("finish_pressed");
 				Picture("paused", null, 0.5f, 0.4f);
-				Sounds(true, "music");
-				Sounds(false, "click", "wrong", "tum", "perlsnd", "bonussnd");
-				Scripts(typeof(Interface), typeof(Enemy), typeof(Bonus), typeof(AdmobUIManagerNEW));
+				Scripts(typeof(Interface), typeof(Enemy), typeof(Bonus), typeof(GameSpace2), typeof(AdmobUIManagerNEW));
 				break;
 			case "RESULT":
 				Scripts(typeof(Result), typeof(AdmobUIManagerNEW));

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -48,6 +49,10 @@ public class LevelTest : Play
 		Level(1, 1);
 		Global.PERLS = Global.TARGET;
 		Run("wait 1");
+		Assert.Equal("RESULT", Application.loadedLevelName);
+		Level(1, 1);
+		typeof(Interface).GetField("SECONDS", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, 1);
+		Run("wait 50");
 		Assert.Equal("RESULT", Application.loadedLevelName);
 	}
 
