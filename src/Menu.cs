@@ -148,6 +148,7 @@ public class Menu : MonoBehaviour {
 		
 		if(Global.GOLD<1){PlayerPrefs.SetInt("Ads",0);}
 		
+		Global.FIRST_START();
 		if(!Global.MUSIC){
 			MENU_MISIC.GetComponent<AudioSource>().Stop();
 		}
@@ -158,7 +159,6 @@ public class Menu : MonoBehaviour {
 		GoogleIABManager.purchaseSucceededEvent += purchaseSucceededEvent;
 		GoogleIABManager.consumePurchaseSucceededEvent += consumePurchaseSucceededEvent;
 				
-		Global.FIRST_START();
 		
 		if(int.Parse(DateTime.Now.ToString("MM"))!=Global.Month&& Global.GOLD<1){
 			Global.RESET_ALL();

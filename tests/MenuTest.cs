@@ -106,6 +106,7 @@ public class MenuTest : Play
 	{
 		int month = DateTime.Now.Month;
 		Assert.Equal(new[] { 1, 1, 1, month }, new[] { PlayerPrefs.GetInt("FIRSTSTART"), PlayerPrefs.GetInt("MUSIC"), PlayerPrefs.GetInt("SFX"), PlayerPrefs.GetInt("Month") });
+		Assert.True(GameObject.Find("menumusic").GetComponent<AudioSource>().isPlaying);
 
 		PlayerPrefs.SetInt("Month", month % 12 + 1);
 		PlayerPrefs.SetInt("LEVEL1-5", 1);
