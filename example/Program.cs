@@ -83,6 +83,8 @@ public static class Example
 			if (text) Console.WriteLine("  " + g.name + ": " + text.text);
 			var sound = g.GetComponent<AudioSource>();
 			if (sound && sound.isPlaying) Console.WriteLine("  playing " + g.name);
+			var mesh = g.GetComponent<MeshFilter>();
+			if (mesh && g.GetComponent<Renderer>().enabled) Console.WriteLine("  mesh " + g.name + ": " + mesh.mesh.vertices.Length + " vertices");
 		}
 		foreach (var drawn in Engine.Drawn) Console.WriteLine("  GUI " + drawn);
 	}
@@ -191,6 +193,20 @@ public static class Example
 				Make("sw_s");
 				Make("Timer", null, 0.5f, 0.95f).AddComponent<GUIText>();
 				Make("Perls", null, 0.9f, 0.95f).AddComponent<GUIText>();
+				var fps = Make("FPS", null, 0.9f, 0.05f);
+				fps.AddComponent<GUIText>();
+				fps.AddComponent<HUDFPS>();
+				// Scenery whose child meshes (blank one-triangle placeholders) are combined into one.
+				var rocks = Make("rocks", null, 10000, 0, 10000);
+				var stone = new Material();
+				for (int i = 0; i < 2; i++)
+				{
+					var rock = Make("rock" + (i + 1), rocks.transform, i, 0, 0);
+					rock.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0), new Vector3(0, 1, 0) } };
+					rock.GetComponent<MeshFilter>().mesh.SetTriangles(new[] { 0, 1, 2 }, 0);
+					rock.AddComponent<MeshRenderer>().material = stone;
+				}
+				rocks.AddComponent<CombineChildren>();
 				for (int i = 1; i <= 5; i++) Picture("heart" + i, null, 0.05f * i, 0.95f, true);
 				Picture("pause");
 				Picture("pause_pressed");

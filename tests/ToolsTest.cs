@@ -7,14 +7,12 @@ public class ToolsTest : Play
 	[Fact]
 	public void FpsCounterShowsFramesPerSecondInGreen()
 	{
-		var counter = new GameObject("fps");
-		var text = counter.AddComponent<GUIText>();
-		counter.AddComponent<HUDFPS>();
+		Run("scene episode_1_2", "wait 12");
+		Assert.Equal("50.00 FPS : 0", Text("FPS"));
+		Assert.Equal(Color.green, GameObject.Find("FPS").GetComponent<GUIText>().material.color);
 		var none = new GameObject("no text").AddComponent<HUDFPS>();
-		Assert.Contains("UtilityFramesPerSecond needs a GUIText component!", Run("wait 12"));
+		Assert.Contains("UtilityFramesPerSecond needs a GUIText component!", Run("wait 1"));
 		Assert.False(none.enabled);
-		Assert.Equal("50.00 FPS : 0", text.text);
-		Assert.Equal(Color.green, text.material.color);
 	}
 
 	static MeshFilter Child(Transform parent, Material material, Vector3 at, float turn)
