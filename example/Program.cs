@@ -58,7 +58,8 @@ public static class Example
 				case "wait": for (int i = 0; i < Frames(word, 1); i++) Engine.Frame(); break;
 				case "show": Show(); break;
 				case "where":
-					foreach (var g in GameObject.FindGameObjectsWithTag(word[1])) Console.WriteLine(g.name + " at " + g.transform.position);
+					foreach (var g in GameObject.FindGameObjectsWithTag(word[1]))
+						if (!g.GetComponent<Renderer>() || g.GetComponent<Renderer>().enabled) Console.WriteLine(g.name + " at " + g.transform.position);
 					break;
 				case "scene": Engine.Load(word[1]); Engine.Frame(); break;
 				default: Console.WriteLine(Help); break;
@@ -179,9 +180,9 @@ public static class Example
 					Thing(i == 0 ? "Plane" : "Plane" + (i + 1), "plane1", tiles[i, 0], 0.6f, tiles[i, 1], typeof(Collider))
 						.GetComponent<Collider>().size = new Vector3(300, 0.1f, 300);
 				var bonus = Make("BONUS").transform;
-				float[,] places = { { 0, 40 }, { 40, 0 }, { 0, -40 }, { -40, 0 }, { -40, 0 } };
+				float[,] places = { { 0, 20 }, { 20, 0 }, { 0, -20 }, { -20, 0 }, { -20, 0 } };
 				string[] bonuses = { "heart", "clock", "mask", "star", "star2" };
-				for (int i = 0; i < 5; i++) Make(bonuses[i], bonus, places[i, 0], 3, places[i, 1]).AddComponent<MeshRenderer>();
+				for (int i = 0; i < 5; i++) Make(bonuses[i], bonus, places[i, 0], 3, places[i, 1]).AddComponent<MeshRenderer>().tag = "Bonus";
 				for (int i = 1; i <= 3; i++)
 				{
 					var chaser = Thing("Enemy" + i, "Untagged", 10000, 2.7f, 10000 + 10 * i, typeof(MeshRenderer), typeof(Collider), typeof(EnemyMovement)).GetComponent<EnemyMovement>();
