@@ -84,7 +84,7 @@ public class AdmobUIManagerNEW : MonoBehaviour
 								asec = int.Parse (System.DateTime.Now.ToString ("ss"));
 								amin = int.Parse (System.DateTime.Now.ToString ("mm"));
 
-								if (PlayerPrefs.GetInt ("amin") < amin || (amin < 10 && PlayerPrefs.GetInt ("amin") > 50)) {
+								if ((PlayerPrefs.GetInt ("amin") < amin && !(PlayerPrefs.GetInt ("amin") < 10 && amin > 50)) || (amin < 10 && PlayerPrefs.GetInt ("amin") > 50)) {
 										return true;
 								} else if (PlayerPrefs.GetInt ("amin") == amin && PlayerPrefs.GetInt ("asec") < asec) {
 										return true;

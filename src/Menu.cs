@@ -304,7 +304,7 @@ public class Menu : MonoBehaviour {
 					}
 					else {
 						Application.Quit();}}
-				if(Input.GetKey(KeyCode.Escape)){
+				if(Input.GetKeyDown(KeyCode.Escape)){
 					
 					if(admob.isAdsShow()){
 						admob.ShowAds();
@@ -327,7 +327,7 @@ public class Menu : MonoBehaviour {
 				if(ButtonChapters[4].isClicked()){	Global.CHAPTER_CURRENT = 5;	state = State.Levels; CheckLocks();CheckButtonLevels();}
 				if(ButtonChapters[5].isClicked()){state=State.Gold;}
 				if(BackFromChapters.isClicked()){ state = State.Start;}
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Start;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Start;}
 			}
 		}
 		else{
@@ -458,7 +458,7 @@ public class Menu : MonoBehaviour {
 						Application.LoadLevel("preload");}}
 						
 				if(BackFromLevels.isClicked()){ state = State.Chapters;}
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Chapters;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Chapters;}
 			}
 		}
 		else{
@@ -496,7 +496,7 @@ public class Menu : MonoBehaviour {
 					else{ButtonChapters[4].isNotLocked = false;}
 				}
 				
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Start;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Start;}
 				
 				
 				if(MusicCheckBox.isPressed){Global.MUSIC=true; 
@@ -526,7 +526,7 @@ public class Menu : MonoBehaviour {
 			if(LayoutHelp.transform.position.x>0){LayoutHelp.transform.position += new Vector3(-0.05f,0,0);}
 			else{
 				if(BackFromHelp.isClicked()){ state = State.Start;}
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Start;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Start;}
 			}
 		}
 		else{
@@ -536,7 +536,7 @@ public class Menu : MonoBehaviour {
 			if(LayoutAuthors.transform.position.x>0){LayoutAuthors.transform.position += new Vector3(-0.05f,0,0);}
 			else{
 				if(BackFromAuthors.isClicked()){ state = State.Start;}
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Start;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Start;}
 			}
 			if(PlayMore.isClicked()){Application.OpenURL("market://details?id=com.example.moregames");}
 		}
@@ -573,7 +573,7 @@ public class Menu : MonoBehaviour {
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold30");
 				}
-				if(Input.GetKey(KeyCode.Escape)){ state = State.Start;}
+				if(Input.GetKeyDown(KeyCode.Escape)){ state = State.Start;}
 			}
 		}
 		else{

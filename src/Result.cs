@@ -35,8 +35,8 @@ public class Result : MonoBehaviour {
 			if(Global.LEVEL_CURRENT == 20)
 			{
 
-				Global.CHAPTER_CURRENT++;
-				Global.CHAPTER_OPEN(Global.CHAPTER_CURRENT);
+				Global.CHAPTER_OPEN(Global.CHAPTER_CURRENT+1);
+				Next.isNotLocked = Global.CHAPTER_CURRENT < 5;
 			}
 		}
 		else
@@ -51,7 +51,7 @@ public class Result : MonoBehaviour {
 		GameObject.Find("LAYOUT").transform.position=new Vector3(1,0,0);
 	}
 	
-	private void FixedUpdate () {
+	private void Update () {
 
 		if(GameObject.Find("LAYOUT").transform.position.x > 0)
 		{
@@ -76,6 +76,7 @@ public class Result : MonoBehaviour {
 				if(Global.LEVEL_CURRENT==20)
 				{
 					Global.LEVEL_CURRENT=0;
+					Global.CHAPTER_CURRENT++;
 				}
 				Global.LEVEL_CURRENT++;
 				// Переход должен идти с предзагрузкой =)

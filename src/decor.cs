@@ -24,7 +24,7 @@ public class decor : MonoBehaviour {
 		  else
 		 if(other.gameObject.tag=="decor") // декор внутри декора
 		 {
-		 	if(other.gameObject.transform.localScale.x>this.gameObject.transform.localScale.x)
+		 	if(other.gameObject.transform.localScale.x>this.gameObject.transform.localScale.x || (other.gameObject.transform.localScale.x==this.gameObject.transform.localScale.x && other.gameObject.GetInstanceID()>this.gameObject.GetInstanceID()))
 		      {Destroy(this.gameObject);}
 		    else
 		      {Destroy(other.gameObject);}

@@ -25,9 +25,16 @@ public class ResultTest : Play
 
 		Result(2, 20, true);
 		Assert.Equal(1, PlayerPrefs.GetInt("CHAPTER3"));
-		Assert.Equal(3, Global.CHAPTER_CURRENT);
+		Run("click 0.25 0.5");
+		Assert.Equal(2, Global.CHAPTER_CURRENT);
+		Assert.Equal(20, Global.LEVEL_CURRENT);
+		Result(2, 20, true);
 		Run("click 0.75 0.5");
+		Assert.Equal(3, Global.CHAPTER_CURRENT);
 		Assert.Equal(1, Global.LEVEL_CURRENT);
+		Result(5, 20, true);
+		Assert.Contains("sound wrong", Run("click 0.75 0.5"));
+		Assert.Equal("RESULT", Application.loadedLevelName);
 	}
 
 	[Fact]
