@@ -2,15 +2,11 @@ using UnityEngine;
 
 public class AdmobUIManagerNEW : MonoBehaviour
 {
-	float timez;
-		bool ads;
-		float tt;
 	bool isIntReady = false;
 
 	int asec;
 	int amin;
 	int time0 = 7;
-	int time1 = 150;
 
 	public string level = "";
 

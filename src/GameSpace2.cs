@@ -2,18 +2,8 @@ using UnityEngine;
 
 public class GameSpace2 : MonoBehaviour {
 	
-	private float dx,dz,radius;
-	
 	private float x1=-70f,x2 = 70f,x11,z1,z2;
-	private float koef_empt;
-	
 	private float inty;
-	
-	private float TerrY;
-	
-	GameObject[] Monster;
-	
-	private bool startset;
 	
 	
 	void Start () {
@@ -21,8 +11,6 @@ public class GameSpace2 : MonoBehaviour {
 		z1 = x1;
 		z2 = x2;
 		InitiateObj(2);
-		
-		startset = true;
 		
 	}
 	

@@ -4,7 +4,7 @@ public class GameSpace3 : MonoBehaviour {
 	
 	float x2;
 	private float x0,z0;
-	private float dx,dz,radius;
+	private float dx,dz;
 	
 	private float x11,z1,z2;
 	private float koef_empt;
@@ -15,14 +15,14 @@ public class GameSpace3 : MonoBehaviour {
 	
 	GameObject[] Monster;
 	
-	private bool startset, t1;
+	private bool startset;
 	private int set;
 	
 	float x1=-70;
 	
 	private int progr=5;
 	
-	private int k=20,s=5;
+	private int s=5;
 	
 	private float width = 300;
 	

@@ -7,8 +7,6 @@ public class HUDFPS : MonoBehaviour
 	private int frames = 0;
 	private float timeleft;
 	private int cnt=0;
-	private bool GroundDisabled;
-	int lev=1;
 
 	private void Start()
 	{
@@ -23,7 +21,6 @@ public class HUDFPS : MonoBehaviour
 	
 	private void Update()
 	{
-		int i=0;
 		timeleft -= Time.deltaTime;
 		accum += Time.timeScale/Time.deltaTime;
 		++frames;
@@ -43,7 +40,6 @@ public class HUDFPS : MonoBehaviour
 			
 			timeleft = updateInterval;
 			if (fps<15) cnt++;
-			i++;
 			GetComponent<GUIText>().text = format +" : "+cnt;
 			accum = 0.0F;
 			frames = 0;

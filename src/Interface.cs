@@ -6,13 +6,9 @@ public class Interface : MonoBehaviour
 	GameObject Timer;
 	GameObject Perls;
 	int lasttime=0;
-	float time;
 	static int SECONDS=40;
 
-	float fontSize10=Screen.height/10;
-	float fontSize20=Screen.height/5;
 	float fontSize7=Screen.height/15;
-	float fontSize5=Screen.height/20;
 
 
 	Button Pause,Finish;

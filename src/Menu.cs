@@ -6,7 +6,7 @@ public class Menu : MonoBehaviour {
 	AdmobUIManagerNEW admob;
 	#endregion
 	#region Buttons
-	private Button Play,Rate,Settings,HelpButton,AuthorsButton,Quit;
+	private Button Play,Settings,HelpButton,AuthorsButton,Quit;
 	private Button[] ButtonChapters; 
 	private Button[] ButtonLevels;
 	private Button BackFromChapters;

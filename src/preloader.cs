@@ -8,8 +8,6 @@ public class preloader : MonoBehaviour {
 	public AsyncOperation async;
 	public bool isLoading;
 	
-	private string k;
-	
 	IEnumerator LoadLevel()
 	{
 		async = Application.LoadLevelAsync("episode_"+Global.CHAPTER_CURRENT.ToString()+"_2");
@@ -32,7 +30,6 @@ public class preloader : MonoBehaviour {
 	void Update () {
 	}
 	
-	float y1;
 	bool isCalc;
 	void OnGUI()
 	{
