@@ -8,7 +8,7 @@ public class Interface : MonoBehaviour
 	int lasttime=0;
 	static int SECONDS=40;
 
-	float fontSize7=Screen.height/15;
+	int fontSize=Screen.height/15;
 
 
 	Button Pause,Finish;
@@ -22,8 +22,8 @@ public class Interface : MonoBehaviour
 		Global.isPaused=false;
 		Timer=GameObject.Find("Timer");
 		Perls=GameObject.Find("Perls");
-		Timer.GetComponent<GUIText>().fontSize=(int)fontSize7;
-		Perls.GetComponent<GUIText>().fontSize=(int)fontSize7;
+		Timer.GetComponent<GUIText>().fontSize=fontSize;
+		Perls.GetComponent<GUIText>().fontSize=fontSize;
 		Global.RELOAD();
 		for (int i=Global.HEALTH + 1;i<6;i++)
 		{
@@ -54,7 +54,7 @@ public class Interface : MonoBehaviour
 
 		if (Finish.isClicked())
 		{
-			if(admob.isAdsShow() == true)   {
+			if(admob.isAdsShow())   {
 				admob.ShowAds();
 				admob.level = "RESULT";
 			}

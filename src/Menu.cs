@@ -37,9 +37,9 @@ public class Menu : MonoBehaviour {
 		Global.GOLD+=Global.GOLD_PURCHAISING;
 		PlayerPrefs.SetInt("Ads",1);
 		if(Global.GOLD>0){
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER2",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER2",1);
 			
 			Global.CHAPTERS_OPENED_FILL();
 			Global.LevelCompleteFILL();
@@ -48,11 +48,11 @@ public class Menu : MonoBehaviour {
 		}
 		
 		if(Global.GOLD>2){
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER2",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER3",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER2",1);
+			PlayerPrefs.SetInt("CHAPTER3",1);
 			
 			Global.CHAPTERS_OPENED_FILL();
 			Global.LevelCompleteFILL();
@@ -61,13 +61,13 @@ public class Menu : MonoBehaviour {
 		}
 		
 		if(Global.GOLD>6){
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER2",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER3",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER4",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER2",1);
+			PlayerPrefs.SetInt("CHAPTER3",1);
+			PlayerPrefs.SetInt("CHAPTER4",1);
 			
 			Global.CHAPTERS_OPENED_FILL();
 			Global.LevelCompleteFILL();
@@ -76,15 +76,15 @@ public class Menu : MonoBehaviour {
 		}
 		
 		if(Global.GOLD>14){
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL4-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL4-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER2",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER3",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER4",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER5",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER2",1);
+			PlayerPrefs.SetInt("CHAPTER3",1);
+			PlayerPrefs.SetInt("CHAPTER4",1);
+			PlayerPrefs.SetInt("CHAPTER5",1);
 			
 			Global.CHAPTERS_OPENED_FILL();
 			Global.LevelCompleteFILL();
@@ -93,19 +93,19 @@ public class Menu : MonoBehaviour {
 		}
 		
 		if(Global.GOLD>29){
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),(int)(1));}
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL2-"+i.ToString(),1);}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL3-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER2",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER3",(int)(1));
-			PlayerPrefs.SetInt("CHAPTER4",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER2",1);
+			PlayerPrefs.SetInt("CHAPTER3",1);
+			PlayerPrefs.SetInt("CHAPTER4",1);
 			
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL4-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL4-"+i.ToString(),1);}
 			
-			PlayerPrefs.SetInt("CHAPTER5",(int)(1));
+			PlayerPrefs.SetInt("CHAPTER5",1);
 			
-			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL5-"+i.ToString(),(int)(1));}
+			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL5-"+i.ToString(),1);}
 			
 			Global.CHAPTERS_OPENED_FILL();
 			Global.LevelCompleteFILL();
@@ -141,7 +141,7 @@ public class Menu : MonoBehaviour {
 	#region default_methods
 	void Start () {
 		
-		admob =   (AdmobUIManagerNEW) FindObjectOfType(typeof(AdmobUIManagerNEW));
+		admob = FindObjectOfType<AdmobUIManagerNEW>();
 		
 		MENU_MISIC=GameObject.Find("menumusic");
 		

@@ -10,7 +10,7 @@ public class Result : MonoBehaviour {
 
 	private void Start () {
 		
-		admob= FindObjectOfType(typeof(AdmobUIManagerNEW)) as AdmobUIManagerNEW;
+		admob= FindObjectOfType<AdmobUIManagerNEW>();
 		
 		if(Global.PERLS >= Levels.TARGET)
 			Global.isWin = true;

@@ -21,7 +21,7 @@ public class preloader : MonoBehaviour {
 	
 	void Start () {
 
-		admob= FindObjectOfType(typeof(AdmobUIManagerNEW)) as AdmobUIManagerNEW;
+		admob= FindObjectOfType<AdmobUIManagerNEW>();
 
 		isLoading=true;
 		StartCoroutine("LoadLevel");
