@@ -18,7 +18,7 @@ public static class Global
 			PlayerPrefs.SetInt("FIRSTSTART",1);
 		}
 	}
-	public static int GOLD_PURCHAISING=0;
+	public static int GOLD_PURCHASING=0;
 
 	public static int GOLD {
 		get { return PlayerPrefs.GetInt("GOLD"); }

@@ -26,15 +26,15 @@ public class Menu : MonoBehaviour {
 	#endregion
 	#region UI_Elements
 	private GameObject LayoutStart,LayoutLevels,LayoutChapters,LayoutSettings,LayoutHelp,LayoutAuthors,LayoutGold;
-	private GameObject MENU_MISIC;
+	private GameObject MENU_MUSIC;
 	#endregion
 	#region inAppStuff
 	private void purchaseSucceededEvent( GooglePurchase purchase )
 	{
 		int goldAmount = GoldForProduct(purchase == null ? null : purchase.productId);
 		if(goldAmount <= 0){ return; }
-		Global.GOLD_PURCHAISING = goldAmount;
-		Global.GOLD+=Global.GOLD_PURCHAISING;
+		Global.GOLD_PURCHASING = goldAmount;
+		Global.GOLD+=Global.GOLD_PURCHASING;
 		PlayerPrefs.SetInt("Ads",1);
 		if(Global.GOLD>0){
 			for(int i =1;i<21;i++){ PlayerPrefs.SetInt("LEVEL1-"+i.ToString(),1);}
@@ -113,7 +113,7 @@ public class Menu : MonoBehaviour {
 			CheckButtonChapters();
 		}
 		
-		GoogleIAB.consumeProduct("gold"+Global.GOLD_PURCHAISING.ToString());
+		GoogleIAB.consumeProduct("gold"+Global.GOLD_PURCHASING.ToString());
 	}
 	private int GoldForProduct(string productId)
 	{
@@ -143,14 +143,14 @@ public class Menu : MonoBehaviour {
 		
 		admob = FindObjectOfType<AdmobUIManagerNEW>();
 		
-		MENU_MISIC=GameObject.Find("menumusic");
+		MENU_MUSIC=GameObject.Find("menumusic");
 		
 		
 		if(Global.GOLD<1){PlayerPrefs.SetInt("Ads",0);}
 		
 		Global.FIRST_START();
 		if(!Global.MUSIC){
-			MENU_MISIC.GetComponent<AudioSource>().Stop();
+			MENU_MUSIC.GetComponent<AudioSource>().Stop();
 		}
 		
 		GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
@@ -500,13 +500,13 @@ public class Menu : MonoBehaviour {
 				
 				
 				if(MusicCheckBox.isPressed){Global.MUSIC=true; 
-					if(!MENU_MISIC.GetComponent<AudioSource>().isPlaying){
-						MENU_MISIC.GetComponent<AudioSource>().Play();
+					if(!MENU_MUSIC.GetComponent<AudioSource>().isPlaying){
+						MENU_MUSIC.GetComponent<AudioSource>().Play();
 					}
 				}
 				else{Global.MUSIC=false; 
-					if(MENU_MISIC.GetComponent<AudioSource>().isPlaying){
-						MENU_MISIC.GetComponent<AudioSource>().Stop();
+					if(MENU_MUSIC.GetComponent<AudioSource>().isPlaying){
+						MENU_MUSIC.GetComponent<AudioSource>().Stop();
 					}
 				}
 				
@@ -549,27 +549,27 @@ public class Menu : MonoBehaviour {
 				if(BackFromGold.isClicked()){ state = State.Chapters;}
 				
 				if(Buy1.isClicked()){
-					Global.GOLD_PURCHAISING = 1;
+					Global.GOLD_PURCHASING = 1;
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold1");
 				}
 				if(Buy2.isClicked()){
-					Global.GOLD_PURCHAISING = 3;
+					Global.GOLD_PURCHASING = 3;
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold3");
 				}
 				if(Buy3.isClicked()){
-					Global.GOLD_PURCHAISING = 7;
+					Global.GOLD_PURCHASING = 7;
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold7");
 				}
 				if(Buy4.isClicked()){
-					Global.GOLD_PURCHAISING = 15;
+					Global.GOLD_PURCHASING = 15;
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold15");
 				}
 				if(Buy5.isClicked()){
-					Global.GOLD_PURCHAISING = 30;
+					Global.GOLD_PURCHASING = 30;
 					GoogleIAB.init( "YOUR_GOOGLE_PLAY_LICENSE_KEY");
 					GoogleIAB.purchaseProduct("gold30");
 				}
