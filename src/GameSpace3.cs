@@ -6,10 +6,10 @@ public class GameSpace3 : MonoBehaviour {
 	private float x0,z0;
 	private float dx,dz;
 	
-	private float x11,z1,z2;
+	private float halfSize,z1,z2;
 	private float koef_empt;
 	
-	private float inty;
+	private float spawnY;
 	
 	private float TerrY;
 	
@@ -22,7 +22,7 @@ public class GameSpace3 : MonoBehaviour {
 	
 	private int progr=5;
 	
-	private int s=5;
+	private int decorPerLine=5;
 	
 	private float width = 300;
 	
@@ -92,7 +92,7 @@ public class GameSpace3 : MonoBehaviour {
 			GameObject.Find("Enemy3").tag = "enemy_par";
 		}
 		
-		x11 = x2;
+		halfSize = x2;
 		z1 = x1;
 		z2 = x2;
 		InitiateObj(2);
@@ -159,21 +159,21 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("Enemy");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("enemy_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("enemy_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dx>0){
 							
-							if(Monster[i].transform.position.x < x2-2*x11){
+							if(Monster[i].transform.position.x < x2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dx<0){
-							if( Monster[i].transform.position.x > x1+2*x11){
+							if( Monster[i].transform.position.x > x1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
@@ -184,20 +184,20 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("decor");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("dec_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("dec_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dx>0){
-							if(Monster[i].transform.position.x < x2-2*x11){
+							if(Monster[i].transform.position.x < x2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dx<0){
-							if( Monster[i].transform.position.x > x1+2*x11){
+							if( Monster[i].transform.position.x > x1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
@@ -208,20 +208,20 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("Perl");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("dec_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("dec_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dx>0){
-							if(Monster[i].transform.position.x < x2-2*x11){
+							if(Monster[i].transform.position.x < x2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dx<0){
-							if( Monster[i].transform.position.x > x1+2*x11){
+							if( Monster[i].transform.position.x > x1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
@@ -241,11 +241,11 @@ public class GameSpace3 : MonoBehaviour {
 				}
 				if(dx>0){
 					x2 = x2-x2*koef_empt;
-					x1 = x2-2*x11;
+					x1 = x2-2*halfSize;
 				}
 				else{
 					x1 = x1-x1*koef_empt;
-					x2 = x1+2*x11;
+					x2 = x1+2*halfSize;
 				}
 				if(Mathf.Abs(dz)<Mathf.Abs(dx)){
 					InitiateObj(2);
@@ -261,20 +261,20 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("Enemy");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("enemy_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("enemy_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dz>0){
-							if(Monster[i].transform.position.z < z2-2*x11){
+							if(Monster[i].transform.position.z < z2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dz<0){
-							if( Monster[i].transform.position.z > z1+2*x11){
+							if( Monster[i].transform.position.z > z1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
@@ -283,20 +283,20 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("decor");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("dec_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("dec_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dz>0){
-							if(Monster[i].transform.position.z < z2-2*x11){
+							if(Monster[i].transform.position.z < z2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dz<0){
-							if( Monster[i].transform.position.z > z1+2*x11){
+							if( Monster[i].transform.position.z > z1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
@@ -305,28 +305,28 @@ public class GameSpace3 : MonoBehaviour {
 				Monster = GameObject.FindGameObjectsWithTag("Perl");
 				
 				for(int i=0;i<Monster.Length;i++){
-					bool in_pipl=false;
+					bool isTemplate=false;
 					
-					GameObject[] enem_par = GameObject.FindGameObjectsWithTag("dec_par");
-					for(int ii=0;ii<enem_par.Length;ii++){
-						if(Monster[i].name == enem_par[ii].name) in_pipl=true;
+					GameObject[] templates = GameObject.FindGameObjectsWithTag("dec_par");
+					for(int ii=0;ii<templates.Length;ii++){
+						if(Monster[i].name == templates[ii].name) isTemplate=true;
 					}
-					if(!in_pipl){
+					if(!isTemplate){
 						if(dz>0){
-							if(Monster[i].transform.position.z < z2-2*x11){
+							if(Monster[i].transform.position.z < z2-2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 						else if(dz<0){
-							if( Monster[i].transform.position.z > z1+2*x11){
+							if( Monster[i].transform.position.z > z1+2*halfSize){
 								Destroy(Monster[i]);
 							}
 						}
 					}
 				}
 				
-				if(dz>0) z1 = z2-2*x11;
-				else z2 = z1+2*x11;
+				if(dz>0) z1 = z2-2*halfSize;
+				else z2 = z1+2*halfSize;
 				
 				
 				
@@ -338,10 +338,10 @@ public class GameSpace3 : MonoBehaviour {
 				Normalize("plane1",dx,dz);
 				
 					
-				x1 = -x11;
-				x2 = x11;
-				z1 = -x11;
-				z2 = x11;
+				x1 = -halfSize;
+				x2 = halfSize;
+				z1 = -halfSize;
+				z2 = halfSize;
 				
 				dx=0;
 				dz=0;
@@ -357,8 +357,8 @@ public class GameSpace3 : MonoBehaviour {
 		
 		Quaternion t = Quaternion.identity;
 		GameObject q;
-		float mmm;
-		diap = (2*x11/dxx)*(2*x11/dxx);
+		float scale;
+		diap = (2*halfSize/dxx)*(2*halfSize/dxx);
 		
 		if(startset){
 			numline /= progr;
@@ -371,16 +371,16 @@ public class GameSpace3 : MonoBehaviour {
 						t.eulerAngles = new Vector3(obj.transform.eulerAngles.x,Random.Range(0,360),obj.transform.eulerAngles.z);
 						
 						if(dz==0){
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),inty,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
 						}
 						else if(dx!=0){
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,inty,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
 						}
 						else{
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),inty,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
 						}
-						mmm = Random.Range(minscale,maxscale);
-						q.transform.localScale = q.transform.localScale * mmm;
+						scale = Random.Range(minscale,maxscale);
+						q.transform.localScale = q.transform.localScale * scale;
 						q.name = obj.name+(int)q.transform.position.x+" "+(int)q.transform.position.z;
 						
 						if(q.tag == "perl_par") q.name = "Perl";
@@ -456,8 +456,8 @@ void StandObject2(int numline, GameObject obj, float minscale, float maxscale, f
 		
 		Quaternion t = Quaternion.identity;
 		GameObject q;
-		float mmm;
-		diap = (2*x11/dxx)*(2*x11/dxx);
+		float scale;
+		diap = (2*halfSize/dxx)*(2*halfSize/dxx);
 		
 		
 		if(startset){
@@ -472,16 +472,16 @@ void StandObject2(int numline, GameObject obj, float minscale, float maxscale, f
 				if(progress < numline && Random.Range(0,diap)<numline+1){
 									t.eulerAngles = new Vector3(obj.transform.eulerAngles.x,Random.Range(0,360),obj.transform.eulerAngles.z);
 						if(dx==0){
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),inty,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f),spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
 						}
 						else if(dz!=0){
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,inty,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dz)/dz),t);
 						}
 						else{
-							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,inty,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
+							q = (GameObject)Instantiate(obj, new Vector3(x+Random.Range(0.1f*dxx,dxx*0.9f)*Mathf.Abs(dx)/dx,spawnY,z+Random.Range(0.1f*dxx,dxx*0.9f)),t);
 						}
-						mmm = Random.Range(minscale,maxscale);
-						q.transform.localScale = q.transform.localScale * mmm;
+						scale = Random.Range(minscale,maxscale);
+						q.transform.localScale = q.transform.localScale * scale;
 						q.name = obj.name+q.transform.position.x+" "+q.transform.position.z;
 						if(q.tag == "perl_par") q.name = "Perl";
 						if(q.tag == "dec_par"){ q.tag = "decor";}
@@ -506,7 +506,7 @@ void StandObject2(int numline, GameObject obj, float minscale, float maxscale, f
 		
 		if(enem.Length<3){
 		GameObject [] gm = GameObject.FindGameObjectsWithTag("enemy_par");
-		inty=2.7f;
+		spawnY=2.7f;
 		for(int j=0;j<gm.Length;j++){
 			if(num == 2){
 				
@@ -522,7 +522,7 @@ void StandObject2(int numline, GameObject obj, float minscale, float maxscale, f
 		
 		
 		
-		inty=3.7f;
+		spawnY=3.7f;
 		GameObject [] gp = GameObject.FindGameObjectsWithTag("perl_par");
 		for(int j=0;j<gp.Length;j++){
 			if(num == 2){
@@ -532,12 +532,12 @@ void StandObject2(int numline, GameObject obj, float minscale, float maxscale, f
 				StandObject(16,gp[j],1,1,20);//num,obj,minscale,maxscale,dx
 		}
 		 
-		inty=0.7f;
+		spawnY=0.7f;
 		GameObject [] g = GameObject.FindGameObjectsWithTag("dec_par");
 		for(int j=0;j<g.Length;j++){
-			if(num == 2){StandObject2(s,g[j],1,2,20);}
+			if(num == 2){StandObject2(decorPerLine,g[j],1,2,20);}
 			else
-			StandObject(s,g[j],1,2,20);//num,obj,minscale,maxscale,dx
+			StandObject(decorPerLine,g[j],1,2,20);//num,obj,minscale,maxscale,dx
 		}
 	}
 }
