@@ -6,7 +6,7 @@ public class AdmobUIManagerNEW : MonoBehaviour
 
 	int asec;
 	int amin;
-	int time0 = 7;
+	int delay = 7;
 
 	public string level = "";
 
@@ -131,31 +131,31 @@ public class AdmobUIManagerNEW : MonoBehaviour
 
 		PlayerPrefs.SetInt ("amin", amin);
 
-		if (asec + time0 > 239) {
+		if (asec + delay > 239) {
 						PlayerPrefs.SetInt ("amin", amin + 4);
-						PlayerPrefs.SetInt ("asec", asec + time0 - 239);
+						PlayerPrefs.SetInt ("asec", asec + delay - 239);
 				} else
-		if (asec + time0 > 179) {
+		if (asec + delay > 179) {
 						PlayerPrefs.SetInt ("amin", amin + 3);
-						PlayerPrefs.SetInt ("asec", asec + time0 - 179);
+						PlayerPrefs.SetInt ("asec", asec + delay - 179);
 				} else				
-		if (asec + time0 > 119) {
+		if (asec + delay > 119) {
 						PlayerPrefs.SetInt ("amin", amin + 2);
-						PlayerPrefs.SetInt ("asec", asec + time0 - 119);
+						PlayerPrefs.SetInt ("asec", asec + delay - 119);
 				} else		
-		if (asec + time0 > 60) {
+		if (asec + delay > 60) {
 						PlayerPrefs.SetInt ("amin", amin + 1);
-						PlayerPrefs.SetInt ("asec", asec + time0 - 60);
+						PlayerPrefs.SetInt ("asec", asec + delay - 60);
 				} else {
-						PlayerPrefs.SetInt ("asec", asec + time0);			
+						PlayerPrefs.SetInt ("asec", asec + delay);			
 				}
 
 		if (PlayerPrefs.GetInt ("amin") > 59) {
 						PlayerPrefs.SetInt ("amin", PlayerPrefs.GetInt ("amin") - 60);
 				}
 
-		if (time0 < 60) {
-						time0=time0+20;
+		if (delay < 60) {
+						delay=delay+20;
 				}
 	}
 	

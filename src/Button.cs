@@ -5,7 +5,7 @@ public class Button {
 	private GameObject SimpleButton;
 	private GameObject ClickedButton;
 	
-	private Texture Temp;
+	private Texture SimpleTexture;
 	private bool isPressed;
 	private GameObject Click;
 	private GameObject Wrong;
@@ -15,7 +15,7 @@ public class Button {
 	public Button(GameObject Button, GameObject ButtonPressed, Vector2 Position, Vector2 Size) {
 		SimpleButton = Button;
 		ClickedButton = ButtonPressed;
-		Temp = Button.GetComponent<GUITexture> ().texture;
+		SimpleTexture = Button.GetComponent<GUITexture> ().texture;
 		
 		SimpleButton.transform.position = new Vector3 (Position.x, 1f - Position.y, 99f);
 		SimpleButton.transform.localScale = new Vector3 (Size.x, Size.y, 1);
@@ -48,12 +48,12 @@ public class Button {
 				SimpleButton.GetComponent<GUITexture> ().texture = ClickedButton.GetComponent<GUITexture> ().texture;
 				isPressed  = true;
 			} else {
-				SimpleButton.GetComponent<GUITexture> ().texture = Temp;
+				SimpleButton.GetComponent<GUITexture> ().texture = SimpleTexture;
 				isPressed  = false;
 			}
 			
 		} else {
-			SimpleButton.GetComponent<GUITexture> ().texture = Temp;
+			SimpleButton.GetComponent<GUITexture> ().texture = SimpleTexture;
 			
 			if(isPressed && isNotLocked) {
 				if(Global.SFX)

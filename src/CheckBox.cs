@@ -5,7 +5,7 @@ public class CheckBox {
 	private GameObject SimpleButton;
 	private GameObject ClickedButton;
 	
-	private Texture Temp;
+	private Texture SimpleTexture;
 	public bool isPressed;
 	private bool isTouching;
 
@@ -14,7 +14,7 @@ public class CheckBox {
 	public CheckBox(GameObject Button, GameObject ButtonPressed, Vector2 Position, Vector2 Size) {
 		SimpleButton = Button;
 		ClickedButton = ButtonPressed;
-		Temp = Button.GetComponent<GUITexture> ().texture;
+		SimpleTexture = Button.GetComponent<GUITexture> ().texture;
 		
 		SimpleButton.transform.position = new Vector3 (Position.x, 1f - Position.y, 99f);
 		SimpleButton.transform.localScale = new Vector3 (Size.x, Size.y, 1);
@@ -45,7 +45,7 @@ public class CheckBox {
 				isPressed  = true;
 				return true;
 				}	else{
-					SimpleButton.GetComponent<GUITexture> ().texture = Temp;
+					SimpleButton.GetComponent<GUITexture> ().texture = SimpleTexture;
 					isPressed  = false;
 				}
 			} 

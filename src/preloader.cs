@@ -35,11 +35,11 @@ public class preloader : MonoBehaviour {
 	{
 		if(isLoading)
 		{
-			float Ax=Screen.width*256/1179;
-			float Ay=Screen.height*528/664;
-			float Axx=Screen.width*635/1179;
-			float Ayy=Screen.height*64/664;
-			GUI.HorizontalScrollbar(new Rect(Ax,Ay,Axx,Ayy),0,async.progress*100,0,100);	
+			float barX=Screen.width*256/1179;
+			float barY=Screen.height*528/664;
+			float barWidth=Screen.width*635/1179;
+			float barHeight=Screen.height*64/664;
+			GUI.HorizontalScrollbar(new Rect(barX,barY,barWidth,barHeight),0,async.progress*100,0,100);	
 		}
 		
 	
