@@ -11,10 +11,12 @@ public class Play : IDisposable
 	readonly TextWriter console = Console.Out;
 	readonly StringWriter printed = new StringWriter();
 
+	// The ads script times ads by the clock: the next is due in a minute, so a slow test sees none.
 	public Play()
 	{
 		Console.SetOut(printed);
 		Example.Start(null, 1);
+		PlayerPrefs.SetInt("amin", (DateTime.Now.Minute + 1) % 60);
 	}
 
 	// Runs the commands and returns what they printed.
